@@ -1,0 +1,1 @@
+namespace BlazorApp1.Data;
